@@ -12,6 +12,10 @@ namespace eaLauncher
         /// </summary>
         internal const string CRegPathAddins  = "Software\\Sparx Systems\\EAAddins";
         /// <summary>
+        /// the path of the recent project files
+        /// </summary>
+        internal const string CRegPathRecent  = "Software\\Sparx Systems\\EA400\\EA\\Recent";
+        /// <summary>
         /// test for registered eap file extension
         /// </summary>
         /// <returns>true - if extension registered, otherwise false</returns>
