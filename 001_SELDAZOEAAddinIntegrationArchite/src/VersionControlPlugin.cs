@@ -11,6 +11,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.VersionControl
     public class VersionControlPlugin : IntegrationArchitectPluginBase, IIntegrationArchitectPlugin
     {
         private EAMenuItem _removeVersionControl;
+        private EAMenuItem _editRecentFilelist;
 
         public void PluginInit()
         {
@@ -19,6 +20,10 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.VersionControl
             _removeVersionControl = new EAMenuItem(MenuItem, Resources.RemoveVersionControl, MenuLocation.Sidebar);
             _removeVersionControl.Click += RemoveVersionControlClick;
             MenuItem.SubItems.Add(_removeVersionControl);
+
+            _editRecentFilelist = new EAMenuItem(MenuItem, Resources.EditRecentFilelist, MenuLocation.Sidebar);
+            _editRecentFilelist.Click += EditVersionControlClick;
+            MenuItem.SubItems.Add(_editRecentFilelist);
         }
 
         private void RemoveVersionControlClick(object sender, System.EventArgs e)
