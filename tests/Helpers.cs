@@ -12,7 +12,7 @@ static class Helpers
     /// <summary>
     /// A new repository file made from stubs/schema.sql and stubs/sample.sql.
     /// </summary>
-    public static string NewRepository(bool withSample = true)
+    public static string NewRepository()
     {
         var root = AppDomain.CurrentDomain.BaseDirectory;
         while (!File.Exists(Path.Combine(root, "stubs", "schema.sql")))
@@ -24,12 +24,7 @@ static class Helpers
         using (var connection = new SqliteConnection("Data Source=" + file))
         {
             connection.Open();
-            var script = File.ReadAllText(Path.Combine(root, "stubs", "schema.sql"));
-            if (withSample)
-            {
-                script += File.ReadAllText(Path.Combine(root, "stubs", "sample.sql"));
-            }
-
+            var script = File.ReadAllText(Path.Combine(root, "stubs", "schema.sql")) + File.ReadAllText(Path.Combine(root, "stubs", "sample.sql"));
             new SqliteCommand(script, connection).ExecuteNonQuery();
         }
 
