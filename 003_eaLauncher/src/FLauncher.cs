@@ -148,7 +148,7 @@ namespace eaLauncher
 		void WritePlugins()
 		{
 			string excludeItems  = _pluginList.GetExcludedItems(RegistryHive.CurrentUser);
-			if (excludeItems.Length > 0) {
+			if (excludeItems.Length > 0 || AccessRegistry.ReadRegistryExcluded(RegistryHive.CurrentUser, AccessRegistry.CRegPathExclude, AccessRegistry.CKeyNameExclude).Length > 0) {
 				using (RegistryKey opts  = Registry.CurrentUser.CreateSubKey(AccessRegistry.CRegPathExclude)) {
 					if (opts != null) {
 		                opts.SetValue(AccessRegistry.CKeyNameExclude, excludeItems, RegistryValueKind.ExpandString);
