@@ -45,10 +45,35 @@ static class Helpers
         return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
     }
 
+    public static object Call(object owner, string method, params object[] arguments)
+    {
+        return owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, arguments);
+    }
+
     /// <summary>
-    /// Answers the modal dialogs that open while the action runs, in order, and returns the texts they showed.
+    /// An answer to a file dialog: types the file name and accepts.
     /// </summary>
-    public static List<string> Answering(Action action, params DialogResult[] answers)
+    public static Action<Form> ChooseFile(string file)
+    {
+        return form =>
+        {
+            foreach (Control control in form.Controls)
+            {
+                var box = control as ComboBox;
+                if (box != null && box.DropDownStyle == ComboBoxStyle.DropDown)
+                {
+                    box.Text = file;
+                }
+            }
+
+            ((Button)form.AcceptButton).PerformClick();
+        };
+    }
+
+    /// <summary>
+    /// Answers the modal dialogs that open while the action runs, in order, with a DialogResult or an Action&lt;Form&gt;, and returns the texts they showed.
+    /// </summary>
+    public static List<string> Answering(Action action, params object[] answers)
     {
         var shown = new List<string>();
         var known = new HashSet<Form>();
@@ -70,7 +95,17 @@ static class Helpers
                 known.Add(form);
                 var text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                 shown.Add(text != null ? (string)text.GetValue(form) : form.Text);
-                form.DialogResult = shown.Count <= answers.Length ? answers[shown.Count - 1] : DialogResult.Cancel;
+                var answer = shown.Count <= answers.Length ? answers[shown.Count - 1] : DialogResult.Cancel;
+                var act = answer as Action<Form>;
+                if (act != null)
+                {
+                    act(form);
+                }
+                else
+                {
+                    form.DialogResult = (DialogResult)answer;
+                }
+
                 break;
             }
         };
