@@ -81,7 +81,7 @@ public class LauncherTests : IDisposable
 
     private static string[] Excluded()
     {
-        return Sorted(Convert.ToString(Registry.CurrentUser.OpenSubKey(Ea + @"\OPTIONS").GetValue("ExcludeAddins", "", RegistryValueOptions.DoNotExpandEnvironmentNames)).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
+        return Sorted(AccessRegistry.ReadRegistryExcluded(RegistryHive.CurrentUser, AccessRegistry.CRegPathExclude, AccessRegistry.CKeyNameExclude).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries));
     }
 
     /// <summary>
