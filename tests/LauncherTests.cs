@@ -147,6 +147,7 @@ public class LauncherTests : IDisposable
         Click(launcher, "lClear");
         var shown = Helpers.Answering(() => Press(launcher, Keys.Return), DialogResult.Cancel, DialogResult.OK);
         Assert.Equal(new[] { "eaLauncher - Select Project", eaLauncher.Properties.Resources.msgNoEapFileSelected }, shown);
+        Assert.Equal(shown, Helpers.Answering(() => Press(Open(), Keys.Return), DialogResult.Cancel, DialogResult.OK));
 
         Registry.CurrentUser.DeleteSubKeyTree(Ea);
         shown = Helpers.Answering(() => Press(Open(_project), Keys.Return), DialogResult.OK);

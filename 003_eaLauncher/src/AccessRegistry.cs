@@ -23,8 +23,9 @@ namespace eaLauncher
         {
         	const string regStr = @"Software\Classes\eaLauncher.eap";
         	try {
-        		RegistryKey rkEA    = Registry.CurrentUser.OpenSubKey(regStr);
-                return !(null == rkEA);
+        		using (RegistryKey rkEA    = Registry.CurrentUser.OpenSubKey(regStr)) {
+                	return !(null == rkEA);
+        		}
 			} catch (Exception ex) {
 				Console.WriteLine(ex.ToString());
 			}

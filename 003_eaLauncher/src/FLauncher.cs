@@ -298,8 +298,9 @@ namespace eaLauncher
 		void FLauncherPaint(object sender, PaintEventArgs e)
 		{
 			Rectangle area                              = new Rectangle(0, 0, Width - 1, Height - 1);
-			Brush backBrush                             = new LinearGradientBrush(area, Color.FromArgb(224, 224, 224), Color.FromArgb(255, 255, 255), LinearGradientMode.Horizontal );
-			e.Graphics.FillRectangle(backBrush, area);
+			using (Brush backBrush                      = new LinearGradientBrush(area, Color.FromArgb(224, 224, 224), Color.FromArgb(255, 255, 255), LinearGradientMode.Horizontal )) {
+				e.Graphics.FillRectangle(backBrush, area);
+			}
 		}
 		void ClbPluginsItemCheck(object sender, ItemCheckEventArgs e)
 		{
@@ -452,7 +453,7 @@ namespace eaLauncher
             this.lProject.Name = "lProject";
             this.lProject.Size = new System.Drawing.Size(200, 13);
             this.lProject.TabIndex = 1;
-            this.lProject.Text = "...";
+            this.lProject.Text = "";
             // 
             // lEAPath
             // 
