@@ -54,9 +54,11 @@ public class TemplateDBLayerTests
     public void DisposeClosesAndALaterQueryReconnects()
     {
         var layer = Open();
+        Assert.False(layer.IsConnected);
         layer.ReadTemplates("");
         Assert.True(layer.IsConnected);
         layer.Dispose();
+        Assert.False(layer.IsConnected);
         Assert.NotNull(layer.GetRowByName("Code Templates", "Class Body"));
         Assert.True(layer.IsConnected);
     }

@@ -113,9 +113,9 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.ScriptPro
         {
             get
             {
-                // Reads the state of the shared connection, so it needs a connection created by
-                // OpenConnection first; before that the field is null.
-                if (_sqlConnection.State == ConnectionState.Open)
+                // False while no connection has been created by OpenConnection, or after Dispose
+                // has cleared it.
+                if (_sqlConnection != null && _sqlConnection.State == ConnectionState.Open)
                     return true;
                 else
                     return false;
@@ -169,9 +169,9 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.ScriptPro
                 nonOleModifier = "Connect=";
                 // For "DB --- Connect=Provider=SQLOLEDB;..." IndexOf returns 7, and adding the 8
                 // characters of "Connect=" gives 15, so the substring is "Provider=SQLOLEDB;...".
-                // If "Connect=" is absent, IndexOf gives -1 and the first 7 characters are
-                // dropped.
-                int startIndex = EAConnectionString.IndexOf(nonOleModifier) + nonOleModifier.Length;
+                // If "Connect=" is absent, the whole string is passed on.
+                int startIndex = EAConnectionString.IndexOf(nonOleModifier);
+                startIndex = startIndex < 0 ? 0 : startIndex + nonOleModifier.Length;
 
                 //Attention the EA connectionstring contains 8 character constant preceeding the actual connectionstring
                 cString = EAConnectionString.Substring(startIndex);
