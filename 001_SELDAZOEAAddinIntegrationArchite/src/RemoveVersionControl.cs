@@ -134,7 +134,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.VersionControl
             }
             catch (Exception ex)
             {
-                ex.ToString();
+                Messages.ErrorMemo(ex.Message, ex);
             }
         }
     }
