@@ -13,7 +13,7 @@ public class LauncherTests : IDisposable
 {
     private const string Ea = @"Software\Sparx Systems\EA400\EA";
     private readonly string _ea = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
-    private readonly string _project = NewProject();
+    private readonly string _project = Helpers.NewRepository();
 
     /// <summary>
     /// EA installed in _ea as a script that writes its arguments to the file "started"; add-ins a, b and c (Mono's registry keeps subkey names in lower case), with b excluded.
@@ -42,13 +42,6 @@ public class LauncherTests : IDisposable
         {
             form.Dispose();
         }
-    }
-
-    private static string NewProject()
-    {
-        var file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".eap");
-        File.WriteAllText(file, "");
-        return file;
     }
 
     private static FLauncher Open(params string[] args)
@@ -209,7 +202,7 @@ public class LauncherTests : IDisposable
     public void DotsChooseAProjectAndXClearsIt()
     {
         var launcher = Open(_project);
-        var other = NewProject();
+        var other = Helpers.NewRepository();
         Helpers.Answering(() => Click(launcher, "lOpenFileDialog"), Helpers.ChooseFile(other));
         Assert.Equal(other, Text(launcher, "lProject"));
         Click(launcher, "lClear");
