@@ -21,22 +21,22 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.VersionControl
             var result = string.Empty;
 
             var index = EAConnectionString.IndexOf("Connect=");
-            var x = EAConnectionString.Substring(index + 8);
+            var connectString = EAConnectionString.Substring(index + 8);
 
-            var r = x.Split(';');
-            foreach (var s in r)
+            var parts = connectString.Split(';');
+            foreach (var part in parts)
             {
-                if (s.StartsWith("Data Source="))
+                if (part.StartsWith("Data Source="))
                 {
-                    result = result + "DSN=" + s.Substring(12) + ";";
+                    result = result + "DSN=" + part.Substring(12) + ";";
                 }
-                else if (s.StartsWith("Password="))
+                else if (part.StartsWith("Password="))
                 {
-                    result = result + "PWD=" + s.Substring(9) + ";";
+                    result = result + "PWD=" + part.Substring(9) + ";";
                 }
-                else if (s.StartsWith("User ID="))
+                else if (part.StartsWith("User ID="))
                 {
-                    result = result + "UID=" + s.Substring(8) + ";";
+                    result = result + "UID=" + part.Substring(8) + ";";
                 }
             }
 

@@ -85,9 +85,9 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.VersionControl
         private static List<int> CollectPackages(Repository repository)
         {
             var collection = new List<int>();
-            var tExecute = repository.SQLQuery(SqlFindPackages);
+            var queryResult = repository.SQLQuery(SqlFindPackages);
             var xmlDoc = new XmlDocument();
-            xmlDoc.LoadXml(tExecute);
+            xmlDoc.LoadXml(queryResult);
 
             var results = xmlDoc.GetElementsByTagName("Row");
             foreach (XmlNode result in results)

@@ -22,7 +22,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.VersionControl
             MenuItem.SubItems.Add(_removeVersionControl);
 
             _editRecentFilelist = new EAMenuItem(MenuItem, Resources.EditRecentFilelist, MenuLocation.Sidebar);
-            _editRecentFilelist.Click += EditVersionControlClick;
+            _editRecentFilelist.Click += EditRecentFilelistClick;
             MenuItem.SubItems.Add(_editRecentFilelist);
         }
 
@@ -39,7 +39,7 @@ namespace SELDAZO.EAAddin.IntegrationArchitect.Plugin.VersionControl
             }
         }
 
-        private void EditVersionControlClick(object sender, System.EventArgs e)
+        private void EditRecentFilelistClick(object sender, System.EventArgs e)
         {
             try
             {
