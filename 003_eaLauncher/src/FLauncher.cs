@@ -357,7 +357,7 @@ namespace eaLauncher
             // 
             // groupBox1
             // 
-            this.groupBox1.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
+            this.groupBox1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.groupBox1.BackColor = Color.Transparent;
             this.groupBox1.Controls.Add(this.clbPlugins);
             this.groupBox1.Location = new System.Drawing.Point(12, 61);
@@ -369,7 +369,7 @@ namespace eaLauncher
             // 
             // clbPlugins
             // 
-            this.clbPlugins.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
+            this.clbPlugins.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             this.clbPlugins.CheckOnClick = true;
             this.clbPlugins.FormattingEnabled = true;
             this.clbPlugins.IntegralHeight = false;
@@ -447,7 +447,7 @@ namespace eaLauncher
             // 
             // lProject
             // 
-            this.lProject.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
+            this.lProject.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.lProject.BackColor = Color.Transparent;
             this.lProject.Location = new System.Drawing.Point(104, 9);
             this.lProject.Name = "lProject";
@@ -457,7 +457,7 @@ namespace eaLauncher
             // 
             // lEAPath
             // 
-            this.lEAPath.Anchor = (AnchorStyles)(AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right);
+            this.lEAPath.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.lEAPath.BackColor = Color.Transparent;
             this.lEAPath.Location = new System.Drawing.Point(104, 31);
             this.lEAPath.Name = "lEAPath";
