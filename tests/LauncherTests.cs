@@ -30,10 +30,10 @@ public class LauncherTests : IDisposable
         Registry.CurrentUser.CreateSubKey(Ea).SetValue("Install Path", _ea);
         foreach (var addin in new[] { "a", "b", "c" })
         {
-            Registry.CurrentUser.CreateSubKey(@"Software\Sparx Systems\EAAddins\" + addin);
+            Registry.CurrentUser.CreateSubKey(AccessRegistry.CRegPathAddins + @"\" + addin);
         }
 
-        Registry.CurrentUser.CreateSubKey(Ea + @"\OPTIONS").SetValue("ExcludeAddins", "b");
+        Registry.CurrentUser.CreateSubKey(AccessRegistry.CRegPathExclude).SetValue(AccessRegistry.CKeyNameExclude, "b");
     }
 
     public void Dispose()
@@ -179,7 +179,7 @@ public class LauncherTests : IDisposable
     [Fact]
     public void ARemovedRecentFileIsGoneAfterSaveAndKeptAfterCancel()
     {
-        var recent = Registry.CurrentUser.CreateSubKey(Ea + @"\Recent");
+        var recent = Registry.CurrentUser.CreateSubKey(AccessRegistry.CRegPathRecent);
         recent.SetValue("File0", "a.eap");
         recent.SetValue("File1", "b.eap");
         var launcher = Open(_project);
@@ -195,7 +195,7 @@ public class LauncherTests : IDisposable
             Assert.Equal(new[] { "Recent Filelist" }, shown);
         }
 
-        Assert.Equal(new[] { "File1" }, Registry.CurrentUser.OpenSubKey(Ea + @"\Recent").GetValueNames());
+        Assert.Equal(new[] { "File1" }, Registry.CurrentUser.OpenSubKey(AccessRegistry.CRegPathRecent).GetValueNames());
     }
 
     [Fact]
